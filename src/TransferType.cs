@@ -1,0 +1,16 @@
+using System;
+using System.IO;
+using Ixvera.Proglibs.Ipc2;
+using Ixvera.Proglibs.Dus;
+
+namespace Ixvera.IFace.Dripi
+{
+    /// <summary>
+    /// The numeric values are sent on the wire, so they must stay fixed.
+    /// </summary>
+    public enum TransferType
+    {
+        Buffer = 0,
+        File = 1
+    }
+}

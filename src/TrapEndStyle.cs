@@ -1,0 +1,14 @@
+using Ixvera.Proglibs.Ipc2;
+using Ixvera.Proglibs.Dus;
+
+namespace Ixvera.IFace.Dripi
+{
+    /// <summary>
+    /// The numeric values are sent on the wire, so they must stay fixed.
+    /// </summary>
+    public enum TrapEndStyle
+    {
+        Miter = 0,
+        Overlap = 1
+    }
+}
