@@ -8,7 +8,7 @@ namespace Ixvera.IFace.Dripi
     /// </summary>
     public interface IInterfaceBrokers : Ixvera.IFace.Printqualitysettings.IInterfaceBrokers, Ixvera.IFace.Renderobjects.IInterfaceBrokers
     {
-        Ixvera.Proglibs.Ipc2.InterfaceBroker  Dripi
+        InterfaceBroker  Dripi
         {
             get;
         }

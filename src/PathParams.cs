@@ -34,7 +34,7 @@ namespace Ixvera.IFace.Dripi {
         return this.StrokeColor != null;
       }
     }
-    public Ixvera.IFace.Renderobjects.Cmyk StrokeColor {
+    public Cmyk StrokeColor {
       get;
       set;
     }
@@ -43,7 +43,7 @@ namespace Ixvera.IFace.Dripi {
         return this.FillColor != null;
       }
     }
-    public Ixvera.IFace.Renderobjects.Cmyk FillColor {
+    public Cmyk FillColor {
       get;
       set;
     }
@@ -69,8 +69,8 @@ namespace Ixvera.IFace.Dripi {
         }
       }
       this.StrokeWidth = orig.StrokeWidth;
-      this.StrokeColor = orig.StrokeColor == null ? null : new Ixvera.IFace.Renderobjects.Cmyk(orig.StrokeColor);
-      this.FillColor = orig.FillColor == null ? null : new Ixvera.IFace.Renderobjects.Cmyk(orig.FillColor);
+      this.StrokeColor = orig.StrokeColor == null ? null : new Cmyk(orig.StrokeColor);
+      this.FillColor = orig.FillColor == null ? null : new Cmyk(orig.FillColor);
     }
 
 

@@ -22,11 +22,11 @@ namespace Ixvera.IFace.Dripi {
       }
       result += 1;
       if (value.StrokeColor != null) {
-        result += Ixvera.IFace.Renderobjects.CmykMarshaller.SizeOf(value.StrokeColor);
+        result += CmykMarshaller.SizeOf(value.StrokeColor);
       }
       result += 1;
       if (value.FillColor != null) {
-        result += Ixvera.IFace.Renderobjects.CmykMarshaller.SizeOf(value.FillColor);
+        result += CmykMarshaller.SizeOf(value.FillColor);
       }
       return result;
     }
@@ -63,14 +63,14 @@ namespace Ixvera.IFace.Dripi {
         var local = item.StrokeColor;
         toSend.Write(local != null);
         if (local != null) {
-          Ixvera.IFace.Renderobjects.CmykMarshaller.Encode(toSend, local, ch, brokers);
+          CmykMarshaller.Encode(toSend, local, ch, brokers);
         }
       }
       {
         var local = item.FillColor;
         toSend.Write(local != null);
         if (local != null) {
-          Ixvera.IFace.Renderobjects.CmykMarshaller.Encode(toSend, local, ch, brokers);
+          CmykMarshaller.Encode(toSend, local, ch, brokers);
         }
       }
     }
@@ -91,10 +91,10 @@ namespace Ixvera.IFace.Dripi {
         item.StrokeWidth = DoubleMarshaller.Decode(data, ch);
       }
       if (data.ReadBoolean()) {
-        item.StrokeColor = Ixvera.IFace.Renderobjects.CmykMarshaller.Decode(data, ch, brokers);
+        item.StrokeColor = CmykMarshaller.Decode(data, ch, brokers);
       }
       if (data.ReadBoolean()) {
-        item.FillColor = Ixvera.IFace.Renderobjects.CmykMarshaller.Decode(data, ch, brokers);
+        item.FillColor = CmykMarshaller.Decode(data, ch, brokers);
       }
       return item;
     }
