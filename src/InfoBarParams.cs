@@ -24,8 +24,7 @@ public class InfoBarParams {
     }
   }
   /// <summary>
-  /// List&lt;string&gt;.GetHashCode is the reference hash. Two value-equal objects with separate
-  /// lists therefore usually hash differently, even though == says they are equal.
+  /// Fields are hashed by their entries, so value-equal objects hash alike.
   /// </summary>
   public override int GetHashCode() {
     int ret_hash_ = 0;
@@ -33,7 +32,11 @@ public class InfoBarParams {
       ret_hash_ ^= Size.GetHashCode();
     }
     if (Fields != null) {
-      ret_hash_ ^= Fields.GetHashCode();
+      foreach (string field in Fields) {
+        if (field != null) {
+          ret_hash_ ^= field.GetHashCode();
+        }
+      }
     }
     return ret_hash_;
   }

@@ -45,13 +45,18 @@ namespace Ixvera.IFace.Dripi
         /// </summary>
         public override int GetHashCode()
         {
-            // The list's hash is its reference hash, so two lists with equal content usually hash
-            // differently even though == says they are equal.
+            // The colour map is hashed by its entries, so equal params hash alike.
             int hash = 0;
             hash ^= ProfilePath != null ? ProfilePath.GetHashCode() : 0;
             hash ^= Intent.GetHashCode();
             hash ^= Overrule.GetHashCode();
-            hash ^= ColorMap != null ? ColorMap.GetHashCode() : 0;
+            if (ColorMap != null)
+            {
+                foreach (ColorMapEntry entry in ColorMap)
+                {
+                    hash ^= entry != null ? entry.GetHashCode() : 0;
+                }
+            }
             return hash;
         }
 

@@ -57,14 +57,25 @@ namespace Ixvera.IFace.Dripi
         /// </summary>
         public override int GetHashCode()
         {
-            // Every reference-type list hashes by identity, so equal params built separately
-            // usually hash differently.
+            // The lists are hashed by their entries, so equal params built separately hash alike.
             int hash = 0;
             hash ^= OutputIntentPath != null ? OutputIntentPath.GetHashCode() : 0;
             hash ^= Rgb != null ? Rgb.GetHashCode() : 0;
             hash ^= Cmyk != null ? Cmyk.GetHashCode() : 0;
-            hash ^= SpotMap != null ? SpotMap.GetHashCode() : 0;
-            hash ^= SpotTable != null ? SpotTable.GetHashCode() : 0;
+            if (SpotMap != null)
+            {
+                foreach (SpotMapEntry entry in SpotMap)
+                {
+                    hash ^= entry != null ? entry.GetHashCode() : 0;
+                }
+            }
+            if (SpotTable != null)
+            {
+                foreach (SpotTableEntry entry in SpotTable)
+                {
+                    hash ^= entry != null ? entry.GetHashCode() : 0;
+                }
+            }
             hash ^= Overprint != null ? Overprint.GetHashCode() : 0;
             hash ^= IgnoreBlendSpace.GetHashCode();
             return hash;

@@ -87,9 +87,13 @@ namespace Ixvera.IFace.Dripi {
         hash ^= (int)this.ClipBox.GetHashCode();
       }
       if (this.Path != null) {
-        // List hash is by reference, so two PathParams with equal commands in different lists
-        // usually hash differently although == calls them equal.
-        hash ^= (int)this.Path.GetHashCode();
+        // Hashed by its commands, so two PathParams with equal commands in different lists hash
+        // alike.
+        foreach (PlotCommand command in this.Path) {
+          if (command != null) {
+            hash ^= (int)command.GetHashCode();
+          }
+        }
       }
       if (this.StrokeWidth.HasValue) {
         hash ^= (int)this.StrokeWidth.GetHashCode();

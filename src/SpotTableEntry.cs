@@ -43,9 +43,14 @@ namespace Ixvera.IFace.Dripi
         {
             int hash = 0;
             hash ^= Spot != null ? Spot.GetHashCode() : 0;
-            // The hash uses the list reference, not the values, so equal curves in different lists
-            // usually hash differently.
-            hash ^= Tint != null ? Tint.GetHashCode() : 0;
+            // The tint curve is hashed by its values, so equal curves in different lists hash alike.
+            if (Tint != null)
+            {
+                foreach (int value in Tint)
+                {
+                    hash ^= value.GetHashCode();
+                }
+            }
             return hash;
         }
 

@@ -104,5 +104,45 @@ namespace Ixvera.IFace.Dripi.Tests
 				new PlacedObject { Ctm = new Transformation { A = 2, D = 2, Tx = -5 }, Text = new TextParams { Text = "Proof \u2713" } },
 			};
 		}
+
+		/// <summary>
+		/// An object with a PDF page and an info bar: every list-bearing record.
+		/// </summary>
+		public static PlacedObject Page()
+		{
+			InputColorParams rgb = new InputColorParams {
+				ProfilePath = "/profiles/srgb.icc",
+				Intent = RenderingIntent.Saturation,
+				Overrule = OverruleEmbeddedProfileIntent.Yes,
+				ColorMap = new List<ColorMapEntry> {
+					new ColorMapEntry { RgbColor = new Rgb { R = 1, G = 0.5, B = 0 }, CmykColor = new Cmyk { M = 0.5, Y = 1 }, Tolerance = 0.01, Name = "orange" },
+					new ColorMapEntry { Name = "none" },
+				},
+			};
+			return new PlacedObject {
+				Ctm = new Transformation { A = 1, D = 1 },
+				PdfPage = new PdfPageParams {
+					PdfPath = "/jobs/1.pdf",
+					DocumentId = "doc-1",
+					PageNumber = 3,
+					Clip = MakeBox( 0 ),
+					RenderParams = new PageRenderParams {
+						TrapregionParams = new TrapRegion { TrappingEnabled = true, Trapzone = MakeBox( 5 ), TrappingParams = new TrappingParams { TrapWidth = 0.1, BlackWidth = 0.2, TrapJoinStyle = TrapJoinStyle.Round, TrapEndStyle = TrapEndStyle.Overlap, ImageTrapPlacement = TrapPlacement.Spread, ImageMaskTrapping = true } },
+						StrokeAdjust = StrokeAdjust.Auto,
+						MinLinewidth = 2,
+					},
+					ColorParams = new PageColorParams {
+						OutputIntentPath = "/profiles/out.icc",
+						Rgb = rgb,
+						Cmyk = new InputColorParams( rgb ) { ProfilePath = "/profiles/fogra.icc" },
+						SpotMap = new List<SpotMapEntry> { new SpotMapEntry { Spot = "PANTONE 300", Name = "Blue" } },
+						SpotTable = new List<SpotTableEntry> { new SpotTableEntry { Spot = "PANTONE 300", Tint = new List<int> { 0, 40, 100 } } },
+						Overprint = new OverprintParams { OverprintSimulation = true, BlackTextOverprint = BlackOverPrintValues.ForceOverPrint, WhiteTextKnockout = true },
+						IgnoreBlendSpace = true,
+					},
+				},
+				InfoBar = new InfoBarParams { Size = new PairXY { X = 200, Y = 10 }, Fields = new List<string> { "date", "job" } },
+			};
+		}
 	}
 }
