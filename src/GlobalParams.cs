@@ -43,14 +43,16 @@ namespace Ixvera.IFace.Dripi
       TmpDir = orig.TmpDir;
       if (orig.FontPath != null)
       {
-        // The list is sized up front to the source count. If the source FontPath is null, the
-        // initializer's empty list is kept instead of null, so a copy of a null FontPath is
-        // unequal to its source.
+        // The list is sized up front to the source count. A null FontPath stays null.
         FontPath = new List<String>(orig.FontPath.Count);
         foreach (var item in orig.FontPath)
         {
           FontPath.Add(item);
         }
+      }
+      else
+      {
+        FontPath = null;
       }
       Xcmm = orig.Xcmm;
       EnableGpu = orig.EnableGpu;

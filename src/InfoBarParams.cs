@@ -21,6 +21,8 @@ public class InfoBarParams {
       foreach (var orig_Fields_item in orig.Fields) {
         Fields.Add(orig_Fields_item);
       }
+    } else {
+      Fields = null;
     }
   }
   /// <summary>

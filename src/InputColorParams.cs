@@ -38,6 +38,10 @@ namespace Ixvera.IFace.Dripi
                     ColorMap.Add(new ColorMapEntry(entry));
                 }
             }
+            else
+            {
+                ColorMap = null;
+            }
         }
 
         /// <summary>

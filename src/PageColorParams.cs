@@ -39,6 +39,10 @@ namespace Ixvera.IFace.Dripi
                     SpotMap.Add(new SpotMapEntry(entry));
                 }
             }
+            else
+            {
+                SpotMap = null;
+            }
             if (orig.SpotTable != null)
             {
                 SpotTable = new List<SpotTableEntry>(orig.SpotTable.Count);
@@ -46,6 +50,10 @@ namespace Ixvera.IFace.Dripi
                 {
                     SpotTable.Add(new SpotTableEntry(entry));
                 }
+            }
+            else
+            {
+                SpotTable = null;
             }
             OverprintParams origOverprint = orig.Overprint;
             Overprint = origOverprint == null ? null : new OverprintParams(origOverprint);

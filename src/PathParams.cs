@@ -60,13 +60,14 @@ namespace Ixvera.IFace.Dripi {
       // Deep copy: the box, every command and both colors are new objects, so editing the copy
       // never changes the original.
       this.ClipBox = orig.ClipBox == null ? null : new Box(orig.ClipBox);
-      // A null Path stays null in the copy only because the initializer's empty list is kept; the
-      // result is an empty list, not null.
+      // A null Path stays null in the copy.
       if (orig.Path != null) {
         this.Path = new List<PlotCommand>(orig.Path.Count);
         foreach (PlotCommand command in orig.Path) {
           this.Path.Add(new PlotCommand(command));
         }
+      } else {
+        this.Path = null;
       }
       this.StrokeWidth = orig.StrokeWidth;
       this.StrokeColor = orig.StrokeColor == null ? null : new Cmyk(orig.StrokeColor);

@@ -34,6 +34,10 @@ namespace Ixvera.IFace.Dripi
                     Tint.Add(value);
                 }
             }
+            else
+            {
+                Tint = null;
+            }
         }
 
         /// <summary>
